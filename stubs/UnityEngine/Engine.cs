@@ -12,20 +12,23 @@ public static class Engine
         objects.Clear();
         invokes.Clear();
         Physics.contacts.Clear();
-        Time.time = 0f;
+        Time.time = Time.fixedTime = 0f;
     }
 
-    public static void Frame()
+    public static void Frame(float deltaTime = 0.02f)
     {
-        Time.deltaTime = Time.fixedDeltaTime;
-        Time.time += Time.deltaTime;
+        Time.deltaTime = deltaTime;
+        Time.time += deltaTime;
         foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
         {
             script.started = true;
             script.Call("Start");
         }
-        Scripts().ForEach(s => s.Call("FixedUpdate"));
-        Physics.Step(Time.fixedDeltaTime);
+        for (; Time.fixedTime + Time.fixedDeltaTime <= Time.time + 0.0001f; Time.fixedTime += Time.fixedDeltaTime)
+        {
+            Scripts().ForEach(s => s.Call("FixedUpdate"));
+            Physics.Step(Time.fixedDeltaTime);
+        }
         Scripts().ForEach(s => s.Call("Update"));
         foreach (var due in invokes.Where(i => i.due <= Time.time + 0.0001f).ToList())
         {
@@ -42,7 +45,7 @@ public static class Engine
 
 public static class Time
 {
-    public static float time, deltaTime, fixedDeltaTime = 0.02f;
+    public static float time, deltaTime, fixedTime, fixedDeltaTime = 0.02f;
 }
 
 public enum KeyCode

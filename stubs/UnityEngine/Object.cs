@@ -8,7 +8,6 @@ public class Object
     public static GameObject Instantiate(GameObject original)
     {
         GameObject clone = new GameObject(original.name + "(Clone)") { activeSelf = original.activeSelf };
-        clone.transform.position = original.transform.position;
         foreach (Component c in original.components.Where(c => !(c is Transform)))
         {
             clone.Add(c.Copy());

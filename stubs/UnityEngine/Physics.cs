@@ -85,24 +85,10 @@ public static class Physics
         return near <= far;
     }
 
-    // 지난 스텝의 접촉을 알린 뒤 움직인다
+    // 움직인 뒤 접촉을 알린다
     internal static void Step(float dt)
     {
         List<Collider> all = Engine.Active<Collider>();
-        foreach (Collider a in all)
-        {
-            foreach (Collider b in all.Skip(all.IndexOf(a) + 1))
-            {
-                bool touching = a.bounds.Intersects(b.bounds);
-                if ((a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null)
-                    && (touching ? contacts.Add((a, b)) : contacts.Remove((a, b))))
-                {
-                    Send(a, b, touching ? "OnCollisionEnter" : "OnCollisionExit");
-                    Send(b, a, touching ? "OnCollisionEnter" : "OnCollisionExit");
-                }
-            }
-        }
-
         foreach (Rigidbody body in Engine.Active<Rigidbody>())
         {
             body.velocity.y -= body.useGravity ? 9.81f * dt : 0f;
@@ -118,6 +104,20 @@ public static class Physics
                 {
                     body.transform.position.y = top - own.center.y + own.size.y * 0.5f;
                     body.velocity.y = 0f;
+                }
+            }
+        }
+
+        foreach (Collider a in all)
+        {
+            foreach (Collider b in all.Skip(all.IndexOf(a) + 1))
+            {
+                bool touching = a.bounds.Intersects(b.bounds);
+                if ((a.GetComponent<Rigidbody>() != null || b.GetComponent<Rigidbody>() != null)
+                    && (touching ? contacts.Add((a, b)) : contacts.Remove((a, b))))
+                {
+                    Send(a, b, touching ? "OnCollisionEnter" : "OnCollisionExit");
+                    Send(b, a, touching ? "OnCollisionEnter" : "OnCollisionExit");
                 }
             }
         }
