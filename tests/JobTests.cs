@@ -51,6 +51,10 @@ public class JobTests
     public void JumpThrowsThePlayerUpOnceFromTheGroundAndItLands()
     {
         Play("", 2);
+        Input.Press("Jump");
+        Engine.Frame(0.01f);
+        Play("", 1);
+        Assert.True(Player.y > 0f);
         float peak = 0f;
         for (int i = 0; i < 60; i++)
         {

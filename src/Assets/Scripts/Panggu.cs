@@ -14,6 +14,7 @@ public class Panggu : MonoBehaviour
     private bool isGameOver = false;
     private bool isGrounded = false;
     private bool isDashing = false;
+    private bool jumpPressed = false;
     private float dashCooldownTimer;
     private Rigidbody playerRigidbody;
 
@@ -35,6 +36,8 @@ public class Panggu : MonoBehaviour
             {
                 Dash();
             }
+
+            jumpPressed |= Input.GetButtonDown("Jump");
         }
     }
 
@@ -52,10 +55,11 @@ public class Panggu : MonoBehaviour
             playerRigidbody.MovePosition(new Vector3(playerRigidbody.position.x + movement.x, playerRigidbody.position.y, playerRigidbody.position.z + movement.z));
 
             // 점프 입력 처리
-            if (isGrounded && Input.GetButtonDown("Jump"))
+            if (isGrounded && jumpPressed)
             {
                 Jump();
             }
+            jumpPressed = false;
         }
     }
 
