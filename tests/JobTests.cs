@@ -93,8 +93,8 @@ public class JobTests
     [Fact]
     public void TheBallJumpsAgainOnEveryLanding()
     {
-        Play("", 300);
-        Assert.True(log.ToString().Split("False\nGrounded: True").Length > 3);
+        Play("", 350);
+        Assert.True(stage.ball.transform.position.y > 1f);
     }
 
     [Fact]

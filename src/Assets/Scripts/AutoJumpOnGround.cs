@@ -6,15 +6,16 @@ public class AutoJumpOnGround : MonoBehaviour
     public LayerMask groundLayer;                // 땅 레이어
 
     private bool isGrounded;
+    private bool wasGrounded;
 
     private void Update()
     {
-        if (IsGrounded() && !isGrounded)
+        if (IsGrounded() && !wasGrounded)
         {
             Jump();
         }
 
-        isGrounded = IsGrounded();
+        wasGrounded = IsGrounded();
     }
 
     private void OnCollisionEnter(Collision collision)
