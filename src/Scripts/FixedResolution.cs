@@ -16,20 +16,20 @@ public class FixedResolution : MonoBehaviour
         float fHeight = Screen.height / 3f; // set area height
         if (fWidth > fHeight) // losscale width
         {
-            float height = (fWidth - fHeight) * 0.5f;
-            height /= fWidth;
+            float width = (fWidth - fHeight) * 0.5f;
+            width /= fWidth;
 
             foreach (Camera camera in Cameras)
             {
-                camera.rect = new Rect(((Screen.width * height) / (Screen.width)) + camera.rect.x * (1.0f - 2.0f * height),
+                camera.rect = new Rect(((Screen.width * width) / (Screen.width)) + camera.rect.x * (1.0f - 2.0f * width),
                     camera.rect.y,
-                    camera.rect.width * (1.0f - 2.0f * height),
+                    camera.rect.width * (1.0f - 2.0f * width),
                     camera.rect.height);
             }
             GameObject l_objScissor = GameObject.Instantiate(m_objBackScissor);
-            l_objScissor.GetComponent<Camera>().rect = new Rect(0, 0, ((Screen.width * height) / (Screen.width)), 1.0f);
+            l_objScissor.GetComponent<Camera>().rect = new Rect(0, 0, ((Screen.width * width) / (Screen.width)), 1.0f);
             GameObject r_objScissor = GameObject.Instantiate(m_objBackScissor);
-            r_objScissor.GetComponent<Camera>().rect = new Rect((Screen.width - (Screen.width * height)) / Screen.width, 0, (Screen.width * height) / (Screen.width), 1.0f);
+            r_objScissor.GetComponent<Camera>().rect = new Rect((Screen.width - (Screen.width * width)) / Screen.width, 0, (Screen.width * width) / (Screen.width), 1.0f);
 
             l_objScissor.transform.parent = this.gameObject.transform;
             r_objScissor.transform.parent = this.gameObject.transform;
